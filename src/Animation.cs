@@ -1,0 +1,154 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace SELDAZO.WM.SpinTheBottle
+{
+   /// <summary>
+   /// Plays a strip of equal-width frames laid side by side in one bitmap.
+   /// </summary>
+   class Animation : Control
+    {
+		public int Delay
+		{
+			get { return fTimer.Interval; }
+			set { fTimer.Interval = value; }
+		}
+
+		public Bitmap Bitmap
+		{
+			get { return bitmap; }
+			set { bitmap = value; }
+		}
+
+		public bool LeftToRight
+		{
+			get { return leftToRight; }
+			set { leftToRight = value; }
+		}
+
+		public int FrameWidth
+		{
+			get { return frameWidth; }
+			set
+			{
+				frameWidth = value;
+				// Leftover columns narrower than a frame are ignored.
+				frameCount = bitmap.Width / FrameWidth;
+				frameHeight = bitmap.Height;
+			}
+		}
+
+		public bool Running
+		{
+			get { return this.running; }
+		}
+
+        #region Private Attributes
+		private Bitmap bitmap;
+		private bool leftToRight = true;
+        private Timer fTimer = new Timer();
+        private System.Windows.Forms.Timer fGravity = new System.Windows.Forms.Timer();
+		private Graphics graphics = null;
+		
+		private int frameWidth = 0;
+		private int frameHeight = 0;
+		private int currentFrame = 0;
+		private int frameCount = 0;
+		private int icnt = 0;
+        private bool running = false;
+
+        #endregion
+
+        #region Constructor
+        public Animation()
+        {
+			graphics = this.CreateGraphics();
+			
+			this.fTimer.Tick += new EventHandler(timer1_Tick);
+			this.fGravity.Tick += new EventHandler(fGravity_Tick);
+
+			this.fGravity.Interval = 700;
+        }
+
+        /// <summary>
+        /// Lengthens the frame delay every 700 ms by 2, 1, 0, 1, 2, 3... ms.
+        /// </summary>
+        private void fGravity_Tick(object sender, EventArgs e)
+        {
+            icnt++;
+            fTimer.Interval += Math.Abs(icnt);
+        }
+		#endregion
+
+		public void Draw(int iframe)
+		{
+			int iWidth = iframe * this.FrameWidth;
+
+			Rectangle srcRect = new Rectangle(iWidth, 0, frameWidth, frameHeight);
+
+			graphics.DrawImage(bitmap, this.Width/2 - this.FrameWidth/2,
+				this.Height/2 - frameHeight/2, srcRect, GraphicsUnit.Pixel);
+		}
+
+		public void StartAnimation(int frWidth, int DelayInterval)
+		{
+			running = true;
+
+			// Starting at -3 yields the first steps 2, 1, 0.
+			this.icnt = -3;
+
+			this.Size = new System.Drawing.Size(this.FrameWidth, frameHeight);
+			fTimer.Interval = DelayInterval;
+			fTimer.Enabled = true;
+			fGravity.Enabled = true;
+		}
+
+		public void StopAnimation()
+		{
+			running = false;
+			fTimer.Enabled = false;
+			fGravity.Enabled = false;
+		}
+
+		void timer1_Tick(object sender, EventArgs e)
+		{
+			DrawFrame();
+			// From 11 ms, crossing 80 takes 15 gravity ticks, about 10.5 s.
+			if (fTimer.Interval > 80)
+				this.StopAnimation();
+		}
+
+		void DrawFrame()
+		{
+			if (currentFrame < (frameCount - 1))
+			{
+				if (leftToRight)
+					currentFrame++;
+				else
+					currentFrame--;
+			}
+			else
+			{
+				currentFrame = 0;
+			}
+
+			// Running backwards wraps to the end of the strip.
+			if (currentFrame < 0)
+			{
+				currentFrame = frameCount - 2;
+			}
+
+			Draw(currentFrame);
+		}
+
+		/// <summary>
+		/// Redraw the current frame so it survives a background repaint.
+		/// </summary>
+		protected override void OnPaintBackground(PaintEventArgs e)
+		{
+			base.OnPaintBackground(e);
+			Draw(currentFrame);
+		}
+    }
+}
