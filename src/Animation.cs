@@ -143,6 +143,19 @@ namespace SELDAZO.WM.SpinTheBottle
 		}
 
 		/// <summary>
+		/// Takes a new Graphics for the new size; the constructor's own resize comes before it has one.
+		/// </summary>
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			if (graphics != null)
+			{
+				graphics.Dispose();
+				graphics = this.CreateGraphics();
+			}
+		}
+
+		/// <summary>
 		/// Redraw the current frame so it survives a background repaint.
 		/// </summary>
 		protected override void OnPaintBackground(PaintEventArgs e)
