@@ -140,7 +140,11 @@ namespace SELDAZO.WM.SpinTheBottle
 
 		private void idleTimer_Tick(object sender, EventArgs e)
 		{
-			SystemIdleTimerReset();
+			// The bottle may have stopped by itself.
+			if (animation.Running)
+				SystemIdleTimerReset();
+			else
+				idleTimer.Enabled = false;
 		}
 
 		private void Spin_MouseDown(object sender, MouseEventArgs e)
