@@ -135,6 +135,8 @@ namespace SELDAZO.WM.SpinTheBottle
 			if (!object.Equals(tiltSensor, null))
 				((IDisposable)tiltSensor).Dispose();
 
+			// Mono's Application.Exit raises Closing again on this form: unhook first, or it recurses.
+			this.Closing -= new CancelEventHandler(this.Spin_Closing);
 			Application.Exit();
 		}
 
