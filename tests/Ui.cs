@@ -73,6 +73,5 @@ namespace SpinTheBottle.Tests
 		{
 			MenuItem(spin, 0).PerformClick();
 		}
-
 	}
 }
