@@ -121,7 +121,7 @@ namespace SELDAZO.WM.SpinTheBottle
 
 		void DrawFrame()
 		{
-			if (currentFrame < (frameCount - 1))
+			if (currentFrame < (frameCount - 1) || !leftToRight)
 			{
 				if (leftToRight)
 					currentFrame++;
@@ -136,7 +136,7 @@ namespace SELDAZO.WM.SpinTheBottle
 			// Running backwards wraps to the end of the strip.
 			if (currentFrame < 0)
 			{
-				currentFrame = frameCount - 2;
+				currentFrame = frameCount - 1;
 			}
 
 			Draw(currentFrame);
