@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using SELDAZO.WM.SpinTheBottle;
-
 namespace SELDAZO.WM.SpinTheBottle
 {
 	internal static class Program

@@ -1,4 +1,3 @@
-using SELDAZO.WM.SpinTheBottle;
 namespace SELDAZO.WM.SpinTheBottle
 {
 	partial class Spin
