@@ -29,7 +29,7 @@ namespace SELDAZO.WM.SpinTheBottle
 		private void InitializeComponent()
 		{
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.miStop = new System.Windows.Forms.MenuItem();
 			this.miMenu = new System.Windows.Forms.MenuItem();
 			this.miAbout = new System.Windows.Forms.MenuItem();
 			this.miClose = new System.Windows.Forms.MenuItem();
@@ -38,13 +38,13 @@ namespace SELDAZO.WM.SpinTheBottle
 			// 
 			// mainMenu1
 			// 
-			this.mainMenu1.MenuItems.Add(this.menuItem1);
+			this.mainMenu1.MenuItems.Add(this.miStop);
 			this.mainMenu1.MenuItems.Add(this.miMenu);
 			// 
-			// menuItem1
+			// miStop
 			// 
-			this.menuItem1.Text = "Stop";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.miStop.Text = "Stop";
+			this.miStop.Click += new System.EventHandler(this.miStop_Click);
 			// 
 			// miMenu
 			// 
@@ -84,7 +84,7 @@ namespace SELDAZO.WM.SpinTheBottle
 		#endregion
 
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem miStop;
 		private System.Windows.Forms.MenuItem miMenu;
 		private System.Windows.Forms.Timer idleTimer;
 		private System.Windows.Forms.MenuItem miAbout;

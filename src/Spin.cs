@@ -125,7 +125,7 @@ namespace SELDAZO.WM.SpinTheBottle
 			return Math.Atan2(from.X - to.X, from.Y - to.Y);
 		}
 
-		private void menuItem1_Click(object sender, EventArgs e)
+		private void miStop_Click(object sender, EventArgs e)
 		{
 			StopBottle();
 		}
