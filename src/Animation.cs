@@ -11,8 +11,8 @@ namespace SELDAZO.WM.SpinTheBottle
     {
 		public int Delay
 		{
-			get { return fTimer.Interval; }
-			set { fTimer.Interval = value; }
+			get { return frameTimer.Interval; }
+			set { frameTimer.Interval = value; }
 		}
 
 		public Bitmap Bitmap
@@ -47,15 +47,15 @@ namespace SELDAZO.WM.SpinTheBottle
         #region Private Attributes
 		private Bitmap bitmap;
 		private bool leftToRight = true;
-        private Timer fTimer = new Timer();
-        private System.Windows.Forms.Timer fGravity = new System.Windows.Forms.Timer();
+        private Timer frameTimer = new Timer();
+        private System.Windows.Forms.Timer gravityTimer = new System.Windows.Forms.Timer();
 		private Graphics graphics = null;
 		
 		private int frameWidth = 0;
 		private int frameHeight = 0;
 		private int currentFrame = 0;
 		private int frameCount = 0;
-		private int icnt = 0;
+		private int gravityStep = 0;
         private bool running = false;
 
         #endregion
@@ -65,19 +65,19 @@ namespace SELDAZO.WM.SpinTheBottle
         {
 			graphics = this.CreateGraphics();
 			
-			this.fTimer.Tick += new EventHandler(timer1_Tick);
-			this.fGravity.Tick += new EventHandler(fGravity_Tick);
+			this.frameTimer.Tick += new EventHandler(frameTimer_Tick);
+			this.gravityTimer.Tick += new EventHandler(gravityTimer_Tick);
 
-			this.fGravity.Interval = 700;
+			this.gravityTimer.Interval = 700;
         }
 
         /// <summary>
         /// Lengthens the frame delay every 700 ms by 2, 1, 0, 1, 2, 3... ms.
         /// </summary>
-        private void fGravity_Tick(object sender, EventArgs e)
+        private void gravityTimer_Tick(object sender, EventArgs e)
         {
-            icnt++;
-            fTimer.Interval += Math.Abs(icnt);
+            gravityStep++;
+            frameTimer.Interval += Math.Abs(gravityStep);
         }
 		#endregion
 
@@ -96,26 +96,26 @@ namespace SELDAZO.WM.SpinTheBottle
 			running = true;
 
 			// Starting at -3 yields the first steps 2, 1, 0.
-			this.icnt = -3;
+			this.gravityStep = -3;
 
 			this.Size = new System.Drawing.Size(this.FrameWidth, frameHeight);
-			fTimer.Interval = DelayInterval;
-			fTimer.Enabled = true;
-			fGravity.Enabled = true;
+			frameTimer.Interval = DelayInterval;
+			frameTimer.Enabled = true;
+			gravityTimer.Enabled = true;
 		}
 
 		public void StopAnimation()
 		{
 			running = false;
-			fTimer.Enabled = false;
-			fGravity.Enabled = false;
+			frameTimer.Enabled = false;
+			gravityTimer.Enabled = false;
 		}
 
-		void timer1_Tick(object sender, EventArgs e)
+		void frameTimer_Tick(object sender, EventArgs e)
 		{
 			DrawFrame();
 			// From 11 ms, crossing 80 takes 15 gravity ticks, about 10.5 s.
-			if (fTimer.Interval > 80)
+			if (frameTimer.Interval > 80)
 				this.StopAnimation();
 		}
 
