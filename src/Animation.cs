@@ -83,9 +83,7 @@ namespace SELDAZO.WM.SpinTheBottle
 
 		public void Draw(int iframe)
 		{
-			int iWidth = iframe * this.FrameWidth;
-
-			Rectangle srcRect = new Rectangle(iWidth, 0, frameWidth, frameHeight);
+			Rectangle srcRect = new Rectangle(iframe * this.FrameWidth, 0, frameWidth, frameHeight);
 
 			graphics.DrawImage(bitmap, this.Width/2 - this.FrameWidth/2,
 				this.Height/2 - frameHeight/2, srcRect, GraphicsUnit.Pixel);
