@@ -33,10 +33,6 @@ namespace SELDAZO.WM.SpinTheBottle
 			// Bitmap must be set before FrameWidth, whose setter reads it.
 			animation.Bitmap = global::SELDAZO.WM.SpinTheBottle.Properties.Resources.Animation6;
 
-			int r = Screen.PrimaryScreen.WorkingArea.Width;
-			if (Screen.PrimaryScreen.WorkingArea.Height >= r)
-				r = Screen.PrimaryScreen.WorkingArea.Height;
-
 			animation.FrameWidth = 200;
 			
 			animation.MouseDown += new MouseEventHandler(Spin_MouseDown);
@@ -156,12 +152,6 @@ namespace SELDAZO.WM.SpinTheBottle
 
 		private void Spin_MouseUp(object sender, MouseEventArgs e)
 		{
-			int i;
-			
-			i = this.Width;
-			if (i < this.Height)
-				i = this.Height;
-			
 			Point endPoint = new Point(e.X, e.Y);
 
 			// calculate direction
