@@ -39,7 +39,7 @@ namespace SELDAZO.WM.SpinTheBottle
 			animation.MouseUp += new MouseEventHandler(Spin_MouseUp);
 
 			tiltSensor = GSensorFactory.CreateGSensor();
-			if (!object.Equals(tiltSensor, null))
+			if (tiltSensor != null)
 			{
 				tiltSensor.ReadingInterval = 100;
 				tiltSensor.Offset = 10;
@@ -94,7 +94,7 @@ namespace SELDAZO.WM.SpinTheBottle
 		/// </summary>
 		private void SetDirection(double direction)
 		{
-			Point panelCenter = new Point(Convert.ToInt32(this.Width / 2), Convert.ToInt32(this.Height / 2));
+			Point panelCenter = new Point(this.Width / 2, this.Height / 2);
 			clockwise = true;
 
 			if (startPoint.X < panelCenter.X && startPoint.Y < panelCenter.Y)
@@ -128,7 +128,7 @@ namespace SELDAZO.WM.SpinTheBottle
 
 		private void Spin_Closing(object sender, CancelEventArgs e)
 		{
-			if (!object.Equals(tiltSensor, null))
+			if (tiltSensor != null)
 				((IDisposable)tiltSensor).Dispose();
 
 			// Mono's Application.Exit raises Closing again on this form: unhook first, or it recurses.
