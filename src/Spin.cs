@@ -61,9 +61,7 @@ namespace SELDAZO.WM.SpinTheBottle
 				{
 					clockwise = vector.Y > 0;
 
-					int iTemp = longSide / 20;
-
-					int i = Math.Abs(Convert.ToInt32(vector.Y * (iTemp)));
+					int i = Math.Abs(Convert.ToInt32(vector.Y * (longSide / offset)));
 					if (i > longSide)
 						i = longSide;
 
@@ -85,7 +83,7 @@ namespace SELDAZO.WM.SpinTheBottle
 			animation.LeftToRight = clockwise;
 
 			// Force 20 gives a 1 ms frame delay, force 0 gives 21 ms.
-			animation.StartAnimation(200, offset + 1 - force);
+			animation.StartAnimation(animation.FrameWidth, offset + 1 - force);
 		}
 
 		/// <summary>
